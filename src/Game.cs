@@ -1573,7 +1573,7 @@ public class Game : MonoBehaviour
         DOTween.To(() => inGamePanel.GetComponent<CanvasGroup>().alpha, x => inGamePanelCG.alpha = x, 0, 0.5f)
                    .OnComplete(DisableInGameScreen);
 
-        DOTween.To(() => inGamePanelP.GetComponent<CanvasGroup>().alpha, x => inGamePanelCG.alpha = x, 0, 0.5f)
+        DOTween.To(() => inGamePanelP.GetComponent<CanvasGroup>().alpha, x => inGamePanelCGP.alpha = x, 0, 0.5f)
                   .OnComplete(DisableInGameScreen);
 
         inGamePanel.GetComponent<CanvasGroup>().interactable = false;
@@ -1939,7 +1939,7 @@ public class Game : MonoBehaviour
         if (adEvents >= 15)
         {
 
-            Debug.Log("FireBanner" + PlayerPrefs.GetInt("Flops", 0).ToString());
+            Debug.Log("FireBanner" + PlayerPrefs.GetInt("Flips", 0).ToString());
             interstitscript.ShowBanner();
 
             adEvents = 0;
