@@ -1056,7 +1056,7 @@ public class Game : MonoBehaviour
         arcadescoreafterjumpadd = arcadescorebeforejumpadd + jumpscoreaftermulti;
         arcadescorenowfordisplay = arcadescorebeforejumpadd;
 
-        DOTween.To(() => jumpscorenowfordisplay, x => jumpscorenowfordisplay = x, jumpscorebeforemulti, 0.75f).OnUpdate(displayMultiScoretickup);
+        DOTween.To(() => jumpscorenowfordisplay, x => jumpscorenowfordisplay = x, jumpscoreaftermulti, 0.75f).OnUpdate(displayMultiScoretickup);
         FirstText = true;
         multilabelborder.transform.DOPunchScale(new Vector3(0.1f, 0.1f, 0f), 0.5f, 4, 0.5f).SetId(4);
 
@@ -1687,7 +1687,8 @@ public class Game : MonoBehaviour
 
     /// <summary>
     /// Arcade game over restores full health and clears dead, gameOver and the level total. A win
-    /// moves on to the next level. A loss restarts the same level from jump 1.
+    /// moves on to the next level, or after level 8 to level 1. A loss restarts the same level from
+    /// jump 1.
     /// </summary>
     public void NextButtonFromArcadeGameover()
     {
@@ -1710,7 +1711,7 @@ public class Game : MonoBehaviour
         KillFinish();
         if (isWinnerArcade)
         {
-            Level = Level + 1;
+            Level = Level == 8 ? 1 : Level + 1;
             JumpNumber = 1;
             SetUpGame(Level);
             NextJump(JumpNumber);

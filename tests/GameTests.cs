@@ -340,7 +340,7 @@ public class GameTests
     }
 
     [Fact]
-    public void ArcadeProgression_BanksBeforeTheMultiplierRises_GameOverWinOrLoss()
+    public void ArcadeProgression_BanksBeforeTheMultiplierRises_GameOverWinOrLoss_WrapsAfterLevel8()
     {
         using Play play = new Play().Do(Play.Arcade1);
         play.Do("set jumpScore 400", "set scoreMultiplier 1.5", "set levelArcadeScore 1000", "click NextFromArcadeSuccessPanel");
@@ -356,6 +356,10 @@ public class GameTests
         play.Do("click NextJump 5", "click NextButtonFromArcadeGameover");
         Assert.Equal(2, play.game.Level);
         Assert.Equal(1, play.game.JumpNumber);
+
+        play.Do("set Level 8", "click SetUpGame 8", "set isWinnerArcade true", "click NextButtonFromArcadeGameover");
+        Assert.Equal(1, play.game.Level);
+        Assert.Equal("L1Spawn1", play.game.Spawns[0].name);
     }
 
     [Fact]
