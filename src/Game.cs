@@ -1181,10 +1181,10 @@ public class Game : MonoBehaviour
 
         // The overall record stores the multiplied score and the "L{level}J{jump}" key where it
         // was set.
-        float score1 = jumpScore * scoreMultiplier;
-        if (Mathf.RoundToInt(score1) > PlayerPrefs.GetInt("OverallHighScore"))
+        float multipliedScore = jumpScore * scoreMultiplier;
+        if (Mathf.RoundToInt(multipliedScore) > PlayerPrefs.GetInt("OverallHighScore"))
         {
-            PlayerPrefs.SetInt("OverallHighScore", Mathf.RoundToInt(score1));
+            PlayerPrefs.SetInt("OverallHighScore", Mathf.RoundToInt(multipliedScore));
             string key = "L" + (Level).ToString() + "J" + JumpNumber;
             PlayerPrefs.SetString("OverallHighScoreLevel", key);
            
@@ -1232,7 +1232,7 @@ public class Game : MonoBehaviour
     /// </summary>
     public void ScoretoPrefs()
     {
-        float score1 = jumpScore * scoreMultiplier;
+        float multipliedScore = jumpScore * scoreMultiplier;
         key2 = "L" + (Level).ToString() + "J" + JumpNumber.ToString();
 
         if (gameMode == 1)
@@ -1261,9 +1261,9 @@ public class Game : MonoBehaviour
             }
         }
         CheckOverAllHighScore();
-        if (Mathf.RoundToInt(score1) > PlayerPrefs.GetInt(key2) && !JumpScript.isCrashing)
+        if (Mathf.RoundToInt(multipliedScore) > PlayerPrefs.GetInt(key2) && !JumpScript.isCrashing)
         {
-            PlayerPrefs.SetInt(key2, Mathf.RoundToInt(score1));
+            PlayerPrefs.SetInt(key2, Mathf.RoundToInt(multipliedScore));
         }
     }
 
@@ -1358,11 +1358,11 @@ public class Game : MonoBehaviour
 
         SetUpSkyColour();
 
-        string LevelSpawns1 = "Level" + Level.ToString() + "Spawn";
-        string LevelFinishes1 = "Level" + Level.ToString() + "Finish";
+        string LevelSpawnsTag = "Level" + Level.ToString() + "Spawn";
+        string LevelFinishesTag = "Level" + Level.ToString() + "Finish";
 
-        GameObject LevelFinishes = GameObject.FindGameObjectWithTag(LevelFinishes1);
-        GameObject LevelSpawns = GameObject.FindGameObjectWithTag(LevelSpawns1);
+        GameObject LevelFinishes = GameObject.FindGameObjectWithTag(LevelFinishesTag);
+        GameObject LevelSpawns = GameObject.FindGameObjectWithTag(LevelSpawnsTag);
 
         FirstText = true;
 
@@ -1910,17 +1910,17 @@ public class Game : MonoBehaviour
     IEnumerator sparkleTime(float time)
     {
         ParticleSystem sparkle = GameObject.FindGameObjectWithTag("Sparkle").GetComponent<ParticleSystem>();
-        var eee = sparkle.emission;
-        eee.enabled = true;
+        var emission = sparkle.emission;
+        emission.enabled = true;
         sparkle.Play();
-        eee.enabled = true;
-        eee.enabled = true;
+        emission.enabled = true;
+        emission.enabled = true;
         yield return new WaitForSeconds(time);
         if (sparkle.isPlaying)
         {
             sparkle.Stop();
         }
-        eee.enabled = false;
+        emission.enabled = false;
     }
 
     public void ResetJumpButton()
