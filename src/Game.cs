@@ -1117,7 +1117,7 @@ public class Game : MonoBehaviour
 
         // Tween id 4 is the multiplier border punch. It is completed first so that punches do not
         // stack.
-        DG.Tweening.DOTween.Complete(4);
+        DOTween.Complete(4);
         multiplierLabel.transform.localScale = Vector3.one;
         multiplierLabel.text = scoreMultiplier.ToString() + "X";
         multiplierLabel.transform.DOPunchScale(multiplierLabel.gameObject.transform.localScale * 0.75f, 0.5f, 1, 1);
@@ -1133,7 +1133,7 @@ public class Game : MonoBehaviour
     {
         scoreMultiplier = 1.0f;
         multiplierLabel.text = scoreMultiplier.ToString() + "X";
-        DG.Tweening.DOTween.Complete(4);
+        DOTween.Complete(4);
         multiplierLabel.gameObject.transform.DOPunchScale(Vector3.one * -0.1f, 1, 10, 1f);
 
     }
@@ -1148,7 +1148,7 @@ public class Game : MonoBehaviour
         {
             scoreMultiplier = scoreMultiplier - 0.5f;
             multiplierLabel.text = scoreMultiplier.ToString() + "X";
-            DG.Tweening.DOTween.CompleteAll();
+            DOTween.CompleteAll();
             multiplierLabel.gameObject.transform.DOPunchScale(Vector3.one * -0.1f, 1, 10, 1f); 
         }
 
@@ -1185,7 +1185,7 @@ public class Game : MonoBehaviour
         if (Mathf.RoundToInt(multipliedScore) > PlayerPrefs.GetInt("OverallHighScore"))
         {
             PlayerPrefs.SetInt("OverallHighScore", Mathf.RoundToInt(multipliedScore));
-            string key = "L" + (Level).ToString() + "J" + JumpNumber;
+            string key = "L" + Level.ToString() + "J" + JumpNumber;
             PlayerPrefs.SetString("OverallHighScoreLevel", key);
            
         }
@@ -1204,7 +1204,7 @@ public class Game : MonoBehaviour
     {
         // The classic high score is keyed by level and jump, for example "L3J7". In arcade mode
         // the label is reset only at the start of a level, while the total is 0.
-        key = "L" + (Level).ToString() + "J" + JumpNumber.ToString();
+        key = "L" + Level.ToString() + "J" + JumpNumber.ToString();
 
         if (gameMode == 0)
         {
@@ -1233,11 +1233,11 @@ public class Game : MonoBehaviour
     public void ScoretoPrefs()
     {
         float multipliedScore = jumpScore * scoreMultiplier;
-        key2 = "L" + (Level).ToString() + "J" + JumpNumber.ToString();
+        key2 = "L" + Level.ToString() + "J" + JumpNumber.ToString();
 
         if (gameMode == 1)
         {
-            key3arcade = "ALS" + (Level).ToString();
+            key3arcade = "ALS" + Level.ToString();
             if (levelArcadeScore > PlayerPrefs.GetInt(key3arcade))
             {
 
@@ -1250,7 +1250,7 @@ public class Game : MonoBehaviour
                 playServiceScript.SetLeaderboardID();
             }
 
-            key4arcade = "ALC" + (Level).ToString();
+            key4arcade = "ALC" + Level.ToString();
             if (JumpNumber > PlayerPrefs.GetInt(key4arcade))
             {
                 if (!dead)
@@ -1323,9 +1323,7 @@ public class Game : MonoBehaviour
     public void SetUpSkyColour()
     {
         Color col; // the result color will be here
-        col = new Color();
         Color col2; // the result color will be here
-        col2 = new Color();
         ColorUtility.TryParseHtmlString("#7F7F7FFF", out col);
         ColorUtility.TryParseHtmlString("#CA4141FF", out col2);
         if (Level == 1 || Level == 2 || Level == 3)
@@ -1371,8 +1369,8 @@ public class Game : MonoBehaviour
         Spawns = new GameObject[jumpcount];
         Finishes = new GameObject[jumpcount];
 
-        FinishTrigger[] compfinishes = new FinishTrigger[jumpcount];
-        SpawnTag[] compspawns = new SpawnTag[jumpcount];
+        FinishTrigger[] compfinishes;
+        SpawnTag[] compspawns;
 
         //jump count set up array
         compfinishes = LevelFinishes.GetComponentsInChildren<FinishTrigger>(true);
@@ -1501,7 +1499,7 @@ public class Game : MonoBehaviour
 
     public void SettingsButtonOnLevelSelect()
     {
-        DG.Tweening.DOTween.CompleteAll();
+        DOTween.CompleteAll();
         if (gameMode == 0)
         {
             LevelSelectPanel.transform.DOLocalMoveY(-1600, 0.25f).SetEase(Ease.OutCubic);
@@ -1643,7 +1641,7 @@ public class Game : MonoBehaviour
         CameraScript.isCrashing = false;
         source.PlayOneShot(next);
         LandedPanelScript.NextMultiplierButtonBox.GetComponent<Button>().interactable = false;
-        leaderboardPanelP.GetComponent<LandedPanel>().NextMultiplierButtonBox.GetComponent<Button>().interactable = false; ;
+        leaderboardPanelP.GetComponent<LandedPanel>().NextMultiplierButtonBox.GetComponent<Button>().interactable = false;
         leaderboardPanel.transform.DOLocalMoveY(1200, 0.75f).SetEase(Ease.OutCubic).OnComplete(SetLeaderboardFalse);
         leaderboardPanelP.transform.DOLocalMoveY(1200, 0.75f).SetEase(Ease.OutCubic).OnComplete(SetLeaderboardFalse);
         //Save flip tricks
@@ -1695,7 +1693,7 @@ public class Game : MonoBehaviour
         CameraScript.isCrashing = false;
         source.PlayOneShot(next);
         LandedPanelScript.NextMultiplierButtonBox.GetComponent<Button>().interactable = false;
-        leaderboardPanelP.GetComponent<LandedPanel>().NextMultiplierButtonBox.GetComponent<Button>().interactable = false; ;
+        leaderboardPanelP.GetComponent<LandedPanel>().NextMultiplierButtonBox.GetComponent<Button>().interactable = false;
         //move this panel way up the screen
 
         gameoverpanelobject.transform.DOLocalMoveY(1200, 0.75f).SetEase(Ease.OutCubic).OnComplete(SetLeaderboardFalse);
@@ -1913,7 +1911,6 @@ public class Game : MonoBehaviour
         var emission = sparkle.emission;
         emission.enabled = true;
         sparkle.Play();
-        emission.enabled = true;
         emission.enabled = true;
         yield return new WaitForSeconds(time);
         if (sparkle.isPlaying)
@@ -2227,7 +2224,6 @@ public class Game : MonoBehaviour
         {
             isHealthPulsing = true;
             Color col; // the result color will be here
-            col = new Color();
             ColorUtility.TryParseHtmlString("#FFA3A379", out col);
             healthBar.GetComponent<Image>().DOColor(col, 1.5f).SetEase(Ease.InOutCubic).SetLoops(20, LoopType.Yoyo).SetId(11);
             healthHeart.GetComponent<Image>().DOColor(col, 1.5f).SetEase(Ease.InOutCubic).SetLoops(20, LoopType.Yoyo).SetId(12);
