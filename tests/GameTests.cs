@@ -6,11 +6,11 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game, through the start's scene and host, then the rules the jobs rest on.
+/// The game's play, part by part, through the start's scene and host, and the rules that play rests on.
 /// </summary>
 public class GameTests
 {
-    // 1. Start-up
+    // Start-up
     [Fact]
     public void StartUp_NewPlayerGetsNewControlsAndTables()
     {
@@ -56,7 +56,7 @@ public class GameTests
         }
     }
 
-    // 2. Set up a level and a jump
+    // Set up a level and a jump
     [Fact]
     public void SetUp_PlacesPlayerFinishCameraLabelsAndSky()
     {
@@ -83,7 +83,7 @@ public class GameTests
         Assert.Equal(127 / 255f, RenderSettings.skybox.GetColor("_Tint").r, 3);
     }
 
-    // 3. Jump controls
+    // Jump controls
     [Fact]
     public void JumpControls_StepThroughPosesAndTurnRound()
     {
@@ -106,7 +106,7 @@ public class GameTests
         Assert.Equal(2, jump.backFoot.GetComponent<SpriteRenderer>().sortingOrder);
     }
 
-    // 4. Trick choice
+    // Trick choice
     [Fact]
     public void TrickChoice_CyclesUnlockedTricksWithSprites()
     {
@@ -131,7 +131,7 @@ public class GameTests
         Assert.Equal("trick3", play.game.move1ImageP.sprite.name);
     }
 
-    // 5. In-air scoring
+    // In-air scoring
     [Fact]
     public void InAirScoring_TricksAndBackflipBuildTheCombo()
     {
@@ -165,7 +165,7 @@ public class GameTests
         }
     }
 
-    // 6. Landing on the finish
+    // Landing on the finish
     [Fact]
     public void Landing_AfterASecondAtRestSavesUnlocksAndShowsTheResult()
     {
@@ -210,7 +210,7 @@ public class GameTests
         Assert.False(PlayerPrefs.HasKey("L0J1"));
     }
 
-    // 7. Crash and missed landing
+    // Crash and missed landing
     [Fact]
     public void Crash_RetriesTheJumpWithTheMultiplierDown()
     {
@@ -261,7 +261,7 @@ public class GameTests
         }
     }
 
-    // 8. Health
+    // Health
     [Fact]
     public void Health_HitsCostByPartWithinLimits_PulsesBelow30()
     {
@@ -283,7 +283,7 @@ public class GameTests
         Assert.Equal(1, game.healthBar.transform.localScale.y, 3);
     }
 
-    // 9. Classic progression
+    // Classic progression
     [Fact]
     public void ClassicProgression_NextFromSuccessRaisesMultiplierAndWrapsAfterLevel7()
     {
@@ -323,7 +323,7 @@ public class GameTests
         Assert.Equal(5, play.game.adEvents);
     }
 
-    // 10. Arcade progression
+    // Arcade progression
     [Fact]
     public void ArcadeProgression_LandingBanksTheJumpAndMovesOn()
     {
@@ -373,7 +373,7 @@ public class GameTests
         Assert.Equal(1.5f, play.game.scoreMultiplier);
     }
 
-    // 11. Scores kept
+    // Scores kept
     [Fact]
     public void Scores_BestJumpAndOverallRecordsKept_ResetClearsAll()
     {
@@ -403,7 +403,7 @@ public class GameTests
         Assert.Equal(100, PlayerPrefs.GetInt("OverallHighScore"));
     }
 
-    // 12. Menus and screens
+    // Menus and screens
     [Fact]
     public void Menus_HomeSettingsMenuPlayersAndSceneReload()
     {
