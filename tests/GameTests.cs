@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The game's play, part by part, through the start's scene and host, and the rules that play rests on.
+/// The game's play, part by part, through the start's scene and host, and the rules it rests on.
 /// </summary>
 public class GameTests
 {
